@@ -74,7 +74,6 @@ namespace AudioViewer
                 int xpix = (int)myPane.XAxis.Scale.Transform(timeLine[0].X);
 
                 myPane.CurveList.Remove(timeLine);
-                timeLine.Dispose();
 
                 RectangleF rect = myPane.Chart.Rect;
                 Rectangle bounds = new Rectangle();
@@ -88,8 +87,6 @@ namespace AudioViewer
 
         public void Dispose()
         {
-            if (timeLine != null)
-                timeLine.Dispose();
         }
         #endregion
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace AudioViewer
 {
-    class Util
+    static class Util
     {
         /// <summary>
         /// Reduces data[start..stop) to one min/max point per dec+1 samples. For example, dec = 3
@@ -71,7 +71,7 @@ namespace AudioViewer
         /// <summary>
         /// Copies samples from start up to, but not including, stop.
         /// </summary>
-        static public double[] GetRange(double[] data, int start, int stop)
+        static public double[] GetRange(this double[] data, int start, int stop)
         {
             double[] dst = new double[stop - start + 1];
             int i = 0;
@@ -80,7 +80,7 @@ namespace AudioViewer
             return dst;
         }
 
-        static public double[] RemoveRange(double[] data, int start, int stop)
+        static public double[] RemoveRange(this double[] data, int start, int stop)
         {
             double[] dst = new double[start + (data.Length - stop) + 1];
             int i = 0;

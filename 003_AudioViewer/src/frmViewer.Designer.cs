@@ -521,7 +521,6 @@ namespace AudioViewer
 			this.zedGraphControl1.SelectModifierKeys = System.Windows.Forms.Keys.None;
 			this.zedGraphControl1.Size = new System.Drawing.Size(697, 346);
 			this.zedGraphControl1.TabIndex = 6;
-			this.zedGraphControl1.Visible = false;
 			this.zedGraphControl1.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(this.zedGraphControl1_ContextMenuBuilder);
 			this.zedGraphControl1.ZoomEvent += new ZedGraphControl.ZoomEventHandler(this.zedGraphControl1_ZoomEvent);
 			this.zedGraphControl1.ScrollDoneEvent += new ZedGraphControl.ScrollDoneHandler(this.zedGraphControl1_ScrollDoneEvent);
