@@ -19,10 +19,6 @@ namespace SnooperWcfClientExample
             else
                 channel = new SnooperChannel();
 
-            // Mono's duplex client waits out its whole close timeout in Close, then throws
-            // TimeoutException, after it has closed the connection; this keeps that wait short.
-            channel.Client.Endpoint.Binding.CloseTimeout = TimeSpan.FromSeconds(3);
-
             channel.SnooperEvent += (sender, eventType, eventInfo) =>
             {
                 Console.WriteLine("event {0}: {1} field(s)", eventType, eventInfo.Count);
@@ -43,6 +39,8 @@ namespace SnooperWcfClientExample
                     Console.WriteLine("reply: " + channel.Client.Command(line));
             }
 
+            // Under Mono the duplex client closes the connection, then waits out the binding's
+            // close timeout and throws TimeoutException.
             try
             {
                 channel.Dispose();
