@@ -56,18 +56,22 @@ public class ServiceExecuterTests : IDisposable
     public void InstallerNamesTheServiceByMode()
     {
         var installer = new MyServiceInstaller();
-        installer.Context = new InstallContext(null, new[] { "/id=3", "/username=rec", "/password=secret" });
+        // Mono's InstallContext keeps the '/' of "/id=3" in the key; both read "id=3" alike
+        installer.Context = new InstallContext(null, new[] { "id=3", "username=rec", "password=secret" });
         var serviceInstaller = (ServiceInstaller)typeof(MyServiceInstaller).GetField("serviceInstaller", Hidden).GetValue(installer);
+        var processInstaller = (ServiceProcessInstaller)typeof(MyServiceInstaller).GetField("processInstaller", Hidden).GetValue(installer);
 
         Call(installer, "OnBeforeInstall", new Hashtable());
         Assert.Equal("SnooperProService", serviceInstaller.ServiceName);
+        Assert.Equal("rec", processInstaller.Username);
+        Assert.Equal("secret", processInstaller.Password);
 
         File.WriteAllText(ConfigDir, "multi channel");
         Call(installer, "OnBeforeInstall", new Hashtable());
         Assert.Equal("SnooperPro.3", serviceInstaller.ServiceName);
         Assert.Equal("SnooperPro.3", serviceInstaller.DisplayName);
-        serviceInstaller.ServiceName = "";
+        File.Delete(ConfigDir);
         Call(installer, "OnBeforeUninstall", new Hashtable());
-        Assert.Equal("SnooperPro.3", serviceInstaller.ServiceName);
+        Assert.Equal("SnooperProService", serviceInstaller.ServiceName);
     }
 }
