@@ -2,11 +2,13 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using AudioViewer;
 using Xunit;
+using ZedGraph;
 
 /// <summary>
 /// The sound editor's jobs, through the window as Program opens it.
@@ -50,6 +52,18 @@ public class AudioViewerTests
         {
             viewer.Click("toolStripButton3");
             Assert.Equal(2.0, viewer.Pane.XAxis.Scale.Max, 3);
+
+            // the scrollbar moves the view
+            viewer.OnUi(() =>
+            {
+                var bar = (ScrollBar)typeof(ZedGraphControl).GetField("hScrollBar1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer.Get<ZedGraphControl>("zedGraphControl1"));
+                var end = bar.Maximum / 4;
+                typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbTrack, bar.Value, end) });
+                bar.Value = end;
+                typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, end) });
+            });
+            Assert.InRange(viewer.Pane.XAxis.Scale.Min, 0.5, 2.0);
+            Assert.Equal(2.0, viewer.Pane.XAxis.Scale.Max - viewer.Pane.XAxis.Scale.Min, 2);
             viewer.Raise("frmViewer_KeyPress", viewer.Form, new KeyPressEventArgs('-'));
             Assert.True(viewer.Pane.XAxis.Scale.Max - viewer.Pane.XAxis.Scale.Min > 2.0);
 
