@@ -57,10 +57,11 @@ public class AudioViewerTests
             viewer.OnUi(() =>
             {
                 var bar = (ScrollBar)typeof(ZedGraphControl).GetField("hScrollBar1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer.Get<ZedGraphControl>("zedGraphControl1"));
+                var onScroll = typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance);
                 var end = bar.Maximum / 4;
-                typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbTrack, bar.Value, end) });
+                onScroll.Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbTrack, bar.Value, end) });
                 bar.Value = end;
-                typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, end) });
+                onScroll.Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, end) });
             });
             Assert.InRange(viewer.Pane.XAxis.Scale.Min, 0.5, 2.0);
             Assert.Equal(2.0, viewer.Pane.XAxis.Scale.Max - viewer.Pane.XAxis.Scale.Min, 2);
@@ -218,14 +219,14 @@ public class AudioViewerTests
 
             viewer.Click("btnPause");
             Assert.Equal("Paused", viewer.Text("tsStatusbar"));
-            var paused = viewer.OnUi(() => viewer.Get<TimeLine>("cursorLine").Position);
+            var paused = viewer.Cursor;
             Thread.Sleep(300);
-            Assert.Equal(paused, viewer.OnUi(() => viewer.Get<TimeLine>("cursorLine").Position));
+            Assert.Equal(paused, viewer.Cursor);
 
             viewer.Click("toolStripButton8");
             Assert.Equal("Playing", viewer.Text("tsStatusbar"));
             viewer.WaitFor(() => viewer.Text("tsStatusbar") == "Ready");
-            Assert.Equal(0.5, viewer.OnUi(() => viewer.Get<TimeLine>("cursorLine").Position), 3);
+            Assert.Equal(0.5, viewer.Cursor, 3);
 
             viewer.Select(0.0, 1.5);
             viewer.Click("toolStripButton8");

@@ -105,7 +105,19 @@ class ViewerDriver : IDisposable
 
     public MinMxPoint Selection
     {
-        get { return OnUi(() => Get<GraphSelection>("graphSelection").IsSelction() ? Get<GraphSelection>("graphSelection").GetSelection() : null); }
+        get
+        {
+            var selection = Get<GraphSelection>("graphSelection");
+            return OnUi(() => selection.IsSelction() ? selection.GetSelection() : null);
+        }
+    }
+
+    /// <summary>
+    /// The time of the red cursor line.
+    /// </summary>
+    public double Cursor
+    {
+        get { return OnUi(() => Get<TimeLine>("cursorLine").Position); }
     }
 
     /// <summary>
