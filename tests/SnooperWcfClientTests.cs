@@ -47,12 +47,19 @@ public class SnooperWcfClientTests : IDisposable
         host.Abort();
     }
 
+    /// <summary>
+    /// Waits for the count-th item; the handlers add under a lock on the same list.
+    /// </summary>
     static T Wait<T>(List<T> received, int count = 1)
     {
-        for (int i = 0; i < 100 && received.Count < count; i++)
+        for (int i = 0; i < 100; i++)
+        {
+            lock (received)
+                if (received.Count >= count)
+                    return received[count - 1];
             Thread.Sleep(50);
-        Assert.True(received.Count >= count, "nothing arrived");
-        return received[count - 1];
+        }
+        throw new Xunit.Sdk.XunitException("nothing arrived");
     }
 
     [Fact]
@@ -60,7 +67,7 @@ public class SnooperWcfClientTests : IDisposable
     {
         var channel = new SnooperChannel(url);
         var events = new List<Tuple<string, List<string>>>();
-        channel.SnooperEvent += (sender, type, info) => events.Add(Tuple.Create(type, info));
+        channel.SnooperEvent += (sender, type, info) => { lock (events) events.Add(Tuple.Create(type, info)); };
 
         Assert.Equal("done: status", channel.Client.Command("status"));
         Subscribe(channel, "CALL");
@@ -76,7 +83,8 @@ public class SnooperWcfClientTests : IDisposable
         channel.Client.Command("sync");
         service.Run("EVENT CALL,late");
         Thread.Sleep(500);
-        Assert.Equal(2, events.Count);
+        lock (events)
+            Assert.Equal(2, events.Count);
         channel.Client.Abort();
     }
 
@@ -85,7 +93,7 @@ public class SnooperWcfClientTests : IDisposable
     {
         var channel = new SnooperChannel(url);
         var blocks = new List<Tuple<short[], int>>();
-        channel.SnooperPcmDataEvent += (sender, data, rms) => blocks.Add(Tuple.Create(data, rms));
+        channel.SnooperPcmDataEvent += (sender, data, rms) => { lock (blocks) blocks.Add(Tuple.Create(data, rms)); };
         Subscribe(channel, "REC");
 
         var file = ViewerDriver.MakeWav(0.5, 1);
@@ -103,7 +111,7 @@ public class SnooperWcfClientTests : IDisposable
         var channel = new SnooperChannel(url);
         var errors = new List<string>();
         channel.SnooperEvent += (sender, type, info) => { throw new InvalidOperationException("handler failed"); };
-        channel.Error += (sender, message) => errors.Add(message);
+        channel.Error += (sender, message) => { lock (errors) errors.Add(message); };
         Subscribe(channel, "CALL");
 
         service.Run("EVENT CALL,x");
