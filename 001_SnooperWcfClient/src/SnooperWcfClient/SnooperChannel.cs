@@ -25,7 +25,11 @@ namespace SnooperWcfClient
         {
             if (Client != null)
             {
-                Client.Close();
+                // Close throws on a faulted channel, which can only be aborted.
+                if (Client.State == CommunicationState.Faulted)
+                    Client.Abort();
+                else
+                    Client.Close();
                 Client = null;
             }
         }
