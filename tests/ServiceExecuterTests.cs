@@ -73,5 +73,8 @@ public class ServiceExecuterTests : IDisposable
         File.Delete(ConfigDir);
         Call(installer, "OnBeforeUninstall", new Hashtable());
         Assert.Equal("SnooperProService", serviceInstaller.ServiceName);
+
+        // the service's key can't be written here: the install fails instead of reporting success
+        Assert.ThrowsAny<Exception>(() => installer.Install(new Hashtable()));
     }
 }

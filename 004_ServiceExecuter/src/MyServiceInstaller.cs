@@ -79,23 +79,26 @@ namespace ServiceExecuter
             try
             {
                 base.Install(stateSaver);
-                RegistryKey system = Registry.LocalMachine.OpenSubKey("System");
-                RegistryKey currentControlSet = system.OpenSubKey("CurrentControlSet");
-                RegistryKey services = currentControlSet.OpenSubKey("Services");
+                using (RegistryKey system = Registry.LocalMachine.OpenSubKey("System"))
+                using (RegistryKey currentControlSet = system.OpenSubKey("CurrentControlSet"))
+                using (RegistryKey services = currentControlSet.OpenSubKey("Services"))
                 // Opened writable because Description and ImagePath are rewritten.
-                RegistryKey service = services.OpenSubKey(this.serviceInstaller.ServiceName, true);
-                service.SetValue("Description", "Snooper Pro service channel " + id);
-                // Appends the channel to the service command line so Main receives it; "<path>"
-                // becomes "<path>  -id=3", with two spaces.
-                string imagePath = service.GetValue("ImagePath") + " " + string.Format(" -id={0}", id);
-                service.SetValue("ImagePath", imagePath);
+                using (RegistryKey service = services.OpenSubKey(this.serviceInstaller.ServiceName, true))
+                {
+                    service.SetValue("Description", "Snooper Pro service channel " + id);
+                    // Appends the channel to the service command line so Main receives it; "<path>"
+                    // becomes "<path>  -id=3", with two spaces.
+                    string imagePath = service.GetValue("ImagePath") + " " + string.Format(" -id={0}", id);
+                    service.SetValue("ImagePath", imagePath);
+                }
 
             }
 
             catch (Exception e)
             {
-                // Errors are printed and not rethrown, so they do not fail the install.
+                // Errors are printed and rethrown, so the install fails and is rolled back.
                 Console.WriteLine("An exception was thrown during service installation:\n" + e.ToString());
+                throw;
             }
 
 

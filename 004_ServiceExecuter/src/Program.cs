@@ -18,7 +18,11 @@ namespace ServiceExecuter
             // control manager started the process.
             if (Environment.UserInteractive)
             {
-              
+                if (args.Length == 0)
+                {
+                    Console.WriteLine("Usage: ServiceExecuter.exe --install|--uninstall /id=N /username=U /password=P");
+                    Environment.Exit(1);
+                }
                 string parameter = args[0];
                 var largs = args.ToList();
                 largs.RemoveAt(0);

@@ -124,13 +124,14 @@ namespace ServiceExecuter
             {
                 pipeName = "SnooperProPipe";
             }
-            var pipeClient = new NamedPipeClientStream(".", pipeName, PipeDirection.Out);
-
-            // Throws if no server accepts within 5000 ms.
-            pipeClient.Connect(5000);
-            byte[] _buffer = Encoding.ASCII.GetBytes(msg);
-            pipeClient.Write(_buffer, 0, _buffer.Length);
-            pipeClient.Close();
+            using (var pipeClient = new NamedPipeClientStream(".", pipeName, PipeDirection.Out))
+            {
+                // Throws if no server accepts within 5000 ms; the pipe is closed either way.
+                pipeClient.Connect(5000);
+                byte[] _buffer = Encoding.ASCII.GetBytes(msg);
+                pipeClient.Write(_buffer, 0, _buffer.Length);
+                pipeClient.Close();
+            }
         }
 
 
