@@ -135,8 +135,9 @@ public class UtilTests
     public void CopiesAndRemovesRanges()
     {
         var data = new[] { 0.0, 1.0, 2.0, 3.0, 4.0, 5.0 };
-        Assert.Equal(new[] { 1.0, 2.0, 3.0, 0.0 }, data.GetRange(1, 4));
+        Assert.Equal(new[] { 1.0, 2.0, 3.0 }, data.GetRange(1, 4));
         Assert.Equal(new[] { 0.0, 1.0, 4.0, 5.0 }, data.RemoveRange(1, 4));
-        Assert.Equal(new short[] { 16384, -32768, 0 }, Util.ConvertToShort(new[] { 0.5, -1.0 }, 0, 2));
+        // a sample raised past full scale plays clipped, not wrapped to the other sign
+        Assert.Equal(new short[] { 16384, -32768, 32767 }, Util.ConvertToShort(new[] { 0.5, -1.0, 1.25 }, 0, 3));
     }
 }

@@ -42,6 +42,8 @@ public class AudioViewerTests
         {
             Assert.False(viewer.Form.IsDisposed);
             Assert.Equal("Ready", viewer.Text("tsStatusbar"));
+            // the data shown before stays, so the edits and Play still have samples
+            Assert.NotNull(viewer.Pcm);
         }
     }
 
@@ -258,6 +260,24 @@ public class AudioViewerTests
                 Func<double, double> rms = t => Math.Sqrt(pcm.Skip((int)(t * ViewerDriver.Rate)).Take(ViewerDriver.Rate / 2).Average(x => x * x));
                 Assert.Equal(0.8, rms(1.25) / rms(2.25), 2);
             }
+        }
+
+        // samples raised past full scale are saved clipped, not wrapped to the other sign
+        var loud = ViewerDriver.TempFile(".wav");
+        double[] edited;
+        using (var viewer = new ViewerDriver(ViewerDriver.MakeWav(1, 1, 0.9)))
+        {
+            viewer.Select(0, 1);
+            viewer.Click("btnIncreaseVolume");
+            edited = viewer.Pcm.ToArray();
+            viewer.ClickLater("saveAsToolStripMenuItem");
+            ViewerDriver.Answer("Save", loud);
+            viewer.WaitFor(() => File.Exists(loud) && !viewer.Get<bool>("isChanged"));
+        }
+        using (var viewer = new ViewerDriver(loud))
+        {
+            Assert.True(edited.Max() > 1.0);
+            Assert.Equal(edited.Select(Math.Sign), viewer.Pcm.Select(Math.Sign));
         }
     }
 

@@ -73,7 +73,7 @@ namespace AudioViewer
         /// </summary>
         static public double[] GetRange(this double[] data, int start, int stop)
         {
-            double[] dst = new double[stop - start + 1];
+            double[] dst = new double[stop - start];
             int i = 0;
             for (int n = start; n < stop; n++)
                 dst[i++] = data[n];
@@ -104,10 +104,10 @@ namespace AudioViewer
 
         static public short[] ConvertToShort(double[] data, int start, int stop)
         {
-            short[] dst = new short[stop - start + 1];
+            short[] dst = new short[stop - start];
             int i = 0;
             for (int n = start; n < stop; n++)
-                dst[i++] = (short)Math.Round(data[n] * ((double)0x8000));
+                dst[i++] = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, Math.Round(data[n] * ((double)0x8000))));
             return dst;
         }
     }

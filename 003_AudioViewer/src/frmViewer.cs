@@ -138,6 +138,13 @@ namespace AudioViewer
             {
                 if (!string.IsNullOrEmpty(filename))
                 {
+                    // A missing file is reported before anything is released, so the current
+                    // data stays.
+                    if (!File.Exists(filename))
+                    {
+                        throw new FileNotFoundException();
+                    }
+
                     // The old buffer is released and playback stopped before the new file is
                     // decoded. GC.Collect can then reclaim that buffer before the next large
                     // allocation.
@@ -150,11 +157,6 @@ namespace AudioViewer
                             player.Stop();
                         }
                         GC.Collect();
-                    }
-
-                    if (!File.Exists(filename))
-                    {
-                        throw new FileNotFoundException();
                     }
 
                     var pcmShort = AudioHelper.GetPcmDataFromSoundFile(filename,
@@ -193,8 +195,11 @@ namespace AudioViewer
             catch (OutOfMemoryException)
             {
                 // An oversized file only shows a message and leaves the form open, as a missing
-                // file does.
+                // file does. The old data is already released, so the form goes back to the one
+                // second of silence it shows before any file is loaded.
+                pcmData = new double[sampleRate];
                 MessageBox.Show("File too big to open.", "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                LoadAndSetup(null);
             }
             catch (Exception exp)
             {
@@ -260,7 +265,7 @@ namespace AudioViewer
                     if (breakProcess) return;
 
                     // time for each sample
-                    double[] timeSampleData = Enumerable.Range(startIndex, stopIndex - startIndex + 1)
+                    double[] timeSampleData = Enumerable.Range(startIndex, stopIndex - startIndex)
                         .Select(i => i * timePerSample).ToArray();
 
                     double[] samplePlot = pcmData.GetRange(startIndex, stopIndex);
@@ -319,8 +324,10 @@ namespace AudioViewer
                 zedGraphControl1.AxisChange();
                 zedGraphControl1.Invalidate();
             }
-            catch
-            { }
+            catch (Exception exp)
+            {
+                MessageBox.Show(String.Format("{0}", exp.Message), "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void SetAllTimeInfo()
@@ -470,6 +477,7 @@ namespace AudioViewer
             
             var maxValue = pcmData.Select(i => i )
                              .Where((val, index) => index >= start && index < stop)
+                             .DefaultIfEmpty()
                              .Max(element => Math.Abs(element));
 
             if (maxValue != 0)
@@ -933,10 +941,10 @@ namespace AudioViewer
             {
                 if (Path.GetExtension(saveFileDialog1.FileName).ToLower() ==".mp3")
                 {
-                    // Samples on the ±1 scale become 16-bit values by multiplying by 32768 and
-                    // rounding: 0.5 gives 16384 and -1.0 gives -32768. isChanged is cleared only
-                    // after the save call returns.
-                    var pcmShorts = (from d in pcmData select (short)Math.Round(d * 32768)).ToArray();
+                    // Samples on the ±1 scale become 16-bit values by multiplying by 32768,
+                    // rounding and clamping: 0.5 gives 16384, -1.0 gives -32768 and 1.25 gives
+                    // 32767. isChanged is cleared only after the save call returns.
+                    var pcmShorts = Util.ConvertToShort(pcmData, 0, pcmData.Length);
                     AudioHelper.SaveToMp3(saveFileDialog1.FileName, new Mp3AudioInfo
                     {
                         Channels = this.channels,
@@ -947,7 +955,7 @@ namespace AudioViewer
                 }
                 else
                 {
-                    var pcmShorts = (from d in pcmData select (short)Math.Round(d * 32768)).ToArray();
+                    var pcmShorts = Util.ConvertToShort(pcmData, 0, pcmData.Length);
                     AudioHelper.SaveToWav(saveFileDialog1.FileName, new WavAudioInfo()
                     {
                         Channels = this.channels,
@@ -1126,7 +1134,7 @@ namespace AudioViewer
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                var pcmShorts = (from d in pcmData select (short)Math.Round(d * 32768)).ToArray();
+                var pcmShorts = Util.ConvertToShort(pcmData, 0, pcmData.Length);
                 AudioHelper.SaveToWav(saveFileDialog1.FileName, new WavAudioInfo()
                 {
                     Channels = this.channels,
