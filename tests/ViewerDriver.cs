@@ -11,7 +11,7 @@ using ZedGraph;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Opens frmViewer as Program does, through AudioiVieverFormThread, and works it from the test
+/// Opens frmViewer as Program does, through AudioViewerFormThread, and works it from the test
 /// thread: its controls on its own thread, its modal windows as a person answers them.
 /// </summary>
 class ViewerDriver : IDisposable
@@ -22,8 +22,8 @@ class ViewerDriver : IDisposable
 
     public ViewerDriver(string filename)
     {
-        thread = AudioiVieverFormThread.Show(filename);
-        Form = AudioiVieverFormThread.Viewer;
+        thread = AudioViewerFormThread.Show(filename);
+        Form = AudioViewerFormThread.Viewer;
 
         // Mono's WindowsFormsSynchronizationContext posts through one static control, made on the
         // first window thread of the process; each test's window has a thread of its own.

@@ -7,7 +7,7 @@ namespace AudioViewer
         /// </summary>
         static void Main(string[] args)
         {
-            AudioiVieverFormThread.Show(args.Length > 0 ? args[0] : null).Join();
+            AudioViewerFormThread.Show(args.Length > 0 ? args[0] : null).Join();
         }
     }
 }

@@ -506,7 +506,7 @@ namespace AudioViewer
             pcmData = new double[sampleRate]; // silence
             UpdateGraph(DataPointsToShowFast);
             zedGraphControl1.Refresh();
-            AudioiVieverFormThread.IsShown = true;
+            AudioViewerFormThread.IsShown = true;
         }
 
         /// <summary>

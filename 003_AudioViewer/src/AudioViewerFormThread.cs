@@ -6,7 +6,7 @@ namespace AudioViewer
     /// <summary>
     /// Runs the viewer window on an STA thread of its own and hands it a file once it is shown.
     /// </summary>
-    public static class AudioiVieverFormThread
+    public static class AudioViewerFormThread
     {
         /// <summary>
         /// Set by frmViewer_Shown when the window is ready for ShowAudioData.
