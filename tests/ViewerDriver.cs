@@ -108,7 +108,7 @@ class ViewerDriver : IDisposable
         get
         {
             var selection = Get<GraphSelection>("graphSelection");
-            return OnUi(() => selection.IsSelction() ? selection.GetSelection() : null);
+            return OnUi(() => selection.IsSelection() ? selection.GetSelection() : null);
         }
     }
 

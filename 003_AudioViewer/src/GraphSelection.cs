@@ -79,7 +79,7 @@ namespace AudioViewer
             }
         }
 
-        public bool IsSelction()
+        public bool IsSelection()
         {
             return (boxSelection != null);
         }

@@ -175,7 +175,7 @@ namespace AudioViewer
 			this.toolStripButton11.Name = "toolStripButton11";
 			this.toolStripButton11.Size = new System.Drawing.Size(23, 22);
 			this.toolStripButton11.Text = "Replace selection with silence";
-			this.toolStripButton11.Click += new System.EventHandler(this.btnInserSilence_Click);
+			this.toolStripButton11.Click += new System.EventHandler(this.btnInsertSilence_Click);
 			// 
 			// btnIncreaseVolume
 			// 

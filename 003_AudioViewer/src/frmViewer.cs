@@ -56,9 +56,9 @@ namespace AudioViewer
         private double currentMouseXPos;
         private Point currentMousePos;
         private bool zoomRestart = false;
-        private bool IsRezising = false;
+        private bool IsResizing = false;
         private bool IsBeginResize = false;
-        private ResizeType reziseType;
+        private ResizeType resizeType;
         private string currentFilename;
 
         public frmViewer()
@@ -335,7 +335,7 @@ namespace AudioViewer
             var pane = zedGraphControl1.GraphPane;
             MinMxPoint selection = graphSelection.GetSelection();
             // The total length label is refreshed only when nothing is selected.
-            if (graphSelection.IsSelction())
+            if (graphSelection.IsSelection())
             {
                 tsPosition.Text = GetFormattedTimeString(selection.Min);
                 tvLength.Text = GetFormattedTimeString(selection.Max - selection.Min);
@@ -458,7 +458,7 @@ namespace AudioViewer
 
         private void btnNormalize_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -797,9 +797,9 @@ namespace AudioViewer
             return (int)Math.Round(time / timePerSample);
         }
 
-        private void btnInserSilence_Click(object sender, EventArgs e)
+        private void btnInsertSilence_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -820,7 +820,7 @@ namespace AudioViewer
 
         private void btnIncreaseVolume_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -842,7 +842,7 @@ namespace AudioViewer
 
         private void btnDecreaseVolume_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -863,7 +863,7 @@ namespace AudioViewer
 
         private void btnRemoveSegment_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -883,7 +883,7 @@ namespace AudioViewer
         
         private void btnTrim_Click(object sender, EventArgs e)
         {
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 return;
             }
@@ -994,7 +994,7 @@ namespace AudioViewer
 
             // With a selection, only its samples play. Otherwise playback runs from the cursor to
             // the end, and nothing plays when the cursor is at or past the end.
-            if (graphSelection.IsSelction())
+            if (graphSelection.IsSelection())
             {
                 GetSelectionOrView(out start, out stop);
                 startPlayPosition = graphSelection.GetSelection().Min;
@@ -1042,7 +1042,7 @@ namespace AudioViewer
         /// </summary>
         private void PlayerStopped()
         {
-            if (graphSelection.IsSelction())
+            if (graphSelection.IsSelection())
             {
                 UpdatePlayTimeInfo();
                 cursorLine.DrawTimeLine(graphSelection.GetSelection().Min, true);
@@ -1079,7 +1079,7 @@ namespace AudioViewer
                 double position = GetPlayerPosition();
 
                 // During selection playback the shown position never goes past the selection end.
-                if (graphSelection.IsSelction())
+                if (graphSelection.IsSelection())
                 {
                     var selectionMax = graphSelection.GetSelection().Max;
                     if (position > graphSelection.GetSelection().Max)
@@ -1199,7 +1199,7 @@ namespace AudioViewer
             // stop playing
             btnStopPlaying_Click(null, null);
 
-            if (!IsRezising)
+            if (!IsResizing)
             {
                 graphSelection.RemoveSelection();
                 SetCursorFromMouseCoords(e);
@@ -1251,7 +1251,7 @@ namespace AudioViewer
         private bool zedGraphControl1_MouseUpEvent(ZedGraphControl sender, MouseEventArgs e)
         {
             // Without a selection, the release point becomes the cursor position.
-            if (!graphSelection.IsSelction())
+            if (!graphSelection.IsSelection())
             {
                 SetCursorFromMouseCoords(e);
             }
@@ -1262,7 +1262,7 @@ namespace AudioViewer
                 cursorLine.DrawTimeLine(graphSelection.GetSelection().Min, true);
             }
              
-            IsRezising = false;
+            IsResizing = false;
             IsBeginResize = false;
             this.SetDefaultCursor();
 
@@ -1289,27 +1289,27 @@ namespace AudioViewer
         private void zedGraphControl1_MouseMove(object sender, MouseEventArgs e)
         {
             double currentXpos;
-            double currentYoos;
-            GetPosFromScreenCoords(e.X, e.Y, out currentXpos, out currentYoos);
+            double currentYpos;
+            GetPosFromScreenCoords(e.X, e.Y, out currentXpos, out currentYpos);
             currentMouseXPos = currentXpos;
             currentMousePos = e.Location;
 
             if (IsBeginResize)
             {
                 Cursor.Current = Cursors.VSplit;
-                if (reziseType == ResizeType.Left)
+                if (resizeType == ResizeType.Left)
                 {
                     graphSelection.ChangeStartPos(currentXpos);
                     zedGraphControl1.Refresh();
                 }
 
-                if (reziseType == ResizeType.Right)
+                if (resizeType == ResizeType.Right)
                 {
                     graphSelection.SetEndPos(currentXpos);
                     zedGraphControl1.Refresh();
                 }
 
-                if (reziseType == ResizeType.Move)
+                if (resizeType == ResizeType.Move)
                 {
                     graphSelection.MoveStartPos(currentXpos);
                     zedGraphControl1.Refresh();
@@ -1329,8 +1329,8 @@ namespace AudioViewer
         private void FindSelectionEdges(double x, double y)
         {
             var pane = zedGraphControl1.GraphPane;
-            IsRezising = false;
-            if (graphSelection.IsSelction())
+            IsResizing = false;
+            if (graphSelection.IsSelection())
             {
                 MinMxPoint selection = graphSelection.GetSelection();
 
@@ -1341,15 +1341,15 @@ namespace AudioViewer
 
                 if (x > selection.Min - 5 && x < selection.Min + 5)
                 {
-                    IsRezising = true;
-                    reziseType = ResizeType.Left;
+                    IsResizing = true;
+                    resizeType = ResizeType.Left;
                     this.SetResizeCursor();
                     return;
                 }
                 else if (x > selection.Max - 5 && x < selection.Max + 5)
                 {
-                    IsRezising = true;
-                    reziseType = ResizeType.Right;
+                    IsResizing = true;
+                    resizeType = ResizeType.Right;
                     this.SetResizeCursor(); 
                     return;
                 }
