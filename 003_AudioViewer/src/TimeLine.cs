@@ -37,7 +37,7 @@ namespace AudioViewer
             // Invalidates the old line's strip before the new one is added.
             RemoveTimeLine();
 
-            timeLine = new LineItem(string.Empty, new double[] { time, time }, new double[] { (double)-1, 1 }, Color.Red, SymbolType.None);
+            timeLine = new LineItem(string.Empty, new double[] { time, time }, new double[] { -1, 1 }, Color.Red, SymbolType.None);
             timeLine.Line.Style = DashStyle.Solid;
             timeLine.Line.Width = 0.5f;
             timeLine.Line.IsVisible = true;

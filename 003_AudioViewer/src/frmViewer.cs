@@ -74,7 +74,7 @@ namespace AudioViewer
                 // Returns 0 before data exists or while the rate is 0, so no caller divides by a
                 // zero rate here. For example, 441000 samples at 44100 Hz give 10 s.
                 if (sampleRate == 0 || (pcmData == null)) return 0;
-                return (double)pcmData.Length / (double)sampleRate;
+                return (double)pcmData.Length / sampleRate;
             }
         }
 
@@ -180,7 +180,7 @@ namespace AudioViewer
                 graphSelection.RemoveSelection();
                 cursorLine.DrawTimeLine(0, false);
                 currentFilename = filename;
-                DisplayWaveGraph(0, (double)pcmData.Length / (double)sampleRate, DataPointsToShowNormal, false);
+                DisplayWaveGraph(0, (double)pcmData.Length / sampleRate, DataPointsToShowNormal, false);
 
                 zedGraphControl1.Update();
 
@@ -203,7 +203,7 @@ namespace AudioViewer
             }
             catch (Exception exp)
             {
-                MessageBox.Show(String.Format("{0}", exp.Message), "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exp.Message, "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Any other failure also closes the form. The close goes through FormClosing,
                 // which may still ask about unsaved changes.
                 Close();
@@ -278,7 +278,7 @@ namespace AudioViewer
                     }
                     else
                     {
-                        var resultCurve = pane.AddCurve(null, timeSampleData, samplePlot, fillSample, SymbolType.None);
+                        pane.AddCurve(null, timeSampleData, samplePlot, fillSample, SymbolType.None);
                     }
 
                     tsGraphView.Text = "Sample";
@@ -326,13 +326,12 @@ namespace AudioViewer
             }
             catch (Exception exp)
             {
-                MessageBox.Show(String.Format("{0}", exp.Message), "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exp.Message, "Sound editor error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         private void SetAllTimeInfo()
         {
-            var pane = zedGraphControl1.GraphPane;
             MinMxPoint selection = graphSelection.GetSelection();
             // The total length label is refreshed only when nothing is selected.
             if (graphSelection.IsSelection())
@@ -375,12 +374,8 @@ namespace AudioViewer
 
             for (int i = 1; i < samplesRms.Count; i++)
             {
-                double time = timeData[i];
-
-                var val = samplesRms[i].Min;
-                double anotherVal = samplesRms[i].Max;
-                rmsCurve.AddPoint(time, val);
-                rmsCurve.AddPoint(time, anotherVal);
+                rmsCurve.AddPoint(timeData[i], samplesRms[i].Min);
+                rmsCurve.AddPoint(timeData[i], samplesRms[i].Max);
             }
 
             pane.CurveList.Add(rmsCurve);
@@ -475,8 +470,7 @@ namespace AudioViewer
             int start, stop;
             GetSelectionOrView(out start, out stop);
             
-            var maxValue = pcmData.Select(i => i )
-                             .Where((val, index) => index >= start && index < stop)
+            var maxValue = pcmData.Where((val, index) => index >= start && index < stop)
                              .DefaultIfEmpty()
                              .Max(element => Math.Abs(element));
 
@@ -706,7 +700,7 @@ namespace AudioViewer
             }
         }
 
-        private void UpdateGraph(int dataPoints = 2000)
+        private void UpdateGraph(int dataPoints = DataPointsToShowNormal)
         {
             var pane = zedGraphControl1.GraphPane;
             // width in seconds
@@ -768,8 +762,7 @@ namespace AudioViewer
 
             pane.YAxis.Scale.Max = 1.0;
             pane.YAxis.Scale.Min = -1.0;
-            double totalWidthTime = TotalTime;
-            pane.XAxis.Scale.Max = totalWidthTime;
+            pane.XAxis.Scale.Max = TotalTime;
             pane.XAxis.Scale.Min = 0;
 
             UpdateGraph();
@@ -868,13 +861,10 @@ namespace AudioViewer
                 return;
             }
 
-            var pane = zedGraphControl1.GraphPane;
-
             int start, stop;
             GetSelectionOrView(out start, out stop);
 
             pcmData = pcmData.RemoveRange(start, stop);
-             var totalTime = TotalTime;
             // The selection is dropped because its times no longer match the shortened data.
             graphSelection.RemoveSelection();
             UpdateGraph(DataPointsToShowNormal);
@@ -895,14 +885,11 @@ namespace AudioViewer
             
             // Keeps indices start through stop inclusive, unlike the edit loops, which stop before
             // stop. The view is then reset to the whole shortened file.
-            pcmData = pcmData.Select(i => i )
-                             .Where((val, index) => index >= start && index <= stop)
+            pcmData = pcmData.Where((val, index) => index >= start && index <= stop)
                              .ToArray();
 
-            double totalTime = TotalTime;
-
             pane.XAxis.Scale.Min = 0;
-            pane.XAxis.Scale.Max = totalTime;
+            pane.XAxis.Scale.Max = TotalTime;
             graphSelection.RemoveSelection();
             UpdateGraph(DataPointsToShowNormal);
 
@@ -1056,7 +1043,6 @@ namespace AudioViewer
             tsStatusbar.Text = "Ready";
             SetAllTimeInfo();
 
-            var pane = zedGraphControl1.GraphPane;
             player.Dispose();
             player = null;
 
@@ -1082,15 +1068,13 @@ namespace AudioViewer
                 if (graphSelection.IsSelection())
                 {
                     var selectionMax = graphSelection.GetSelection().Max;
-                    if (position > graphSelection.GetSelection().Max)
+                    if (position > selectionMax)
                     {
                         position = selectionMax;
                     }
                 }
 
-                string timeText = GetFormattedTimeString(position);
-                
-                tsPosition.Text = timeText;
+                tsPosition.Text = GetFormattedTimeString(position);
                 cursorLine.DrawTimeLine(position, true);
 
                 // When playback passes the right edge of the view, the view steps forward, but not
@@ -1123,8 +1107,7 @@ namespace AudioViewer
         private static string GetFormattedTimeString(double time)
         {
             var ts = TimeSpan.FromMilliseconds(time * 1000.0);
-            string timeText = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}.{2:000}", ts.Minutes, ts.Seconds, ts.Milliseconds);
-            return timeText;
+            return string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}.{2:000}", ts.Minutes, ts.Seconds, ts.Milliseconds);
         }
 
         private void btnSaveAsWav_Click(object sender, EventArgs e)
@@ -1225,7 +1208,7 @@ namespace AudioViewer
 
         private void GetPosFromScreenCoords(int xpos, int ypos, out double x, out double y)
         {
-            var p = new PointF((float)xpos, (float)ypos);
+            var p = new PointF(xpos, ypos);
             var gp = zedGraphControl1.GraphPane;
             gp.ReverseTransform(p, out x, out y);
             if (x < 0) x = 0;
