@@ -104,11 +104,11 @@ namespace ServiceExecuter
 
         }
 
-        public override void Uninstall(IDictionary stateServer)
+        public override void Uninstall(IDictionary savedState)
         {
            
         
-            base.Uninstall(stateServer);
+            base.Uninstall(savedState);
 
 
         }

@@ -67,10 +67,9 @@ namespace ServiceExecuter
         protected override void OnStart(string[] args)
         {
             System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CurrentCulture;
-            var currentassemly = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
             var finalPath = Path.Combine(AssemblyDirectory, "snpr.exe");
             // The child is started as "--service -id=<id>", for example "--service -id=3".
-            ExectuteProgram(finalPath, string.Format("{0} -id={1}","--service", instanceId));
+            ExecuteProgram(finalPath, string.Format("{0} -id={1}","--service", instanceId));
         }
 
         protected override void OnStop()
@@ -137,7 +136,7 @@ namespace ServiceExecuter
 
 
 
-        void ExectuteProgram(string filename, string args)
+        void ExecuteProgram(string filename, string args)
         {
             ProcessStartInfo pinfo = new ProcessStartInfo();
             pinfo.FileName = filename;
